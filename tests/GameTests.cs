@@ -103,7 +103,7 @@ public class GameTests
 		Mesh mesh = background.GetComponent<MeshFilter>().sharedMesh;
 		Assert.Equal(new[] { new Vector3(0, 600, 20), new Vector3(800, 600, 20), new Vector3(0, 0, 20), new Vector3(800, 0, 20) }.Select(Camera.main.ScreenToWorldPoint), mesh.vertices);
 		Assert.Equal(new[] { 0, 1, 3, 2, 0, 3 }, mesh.triangles);
-		Assert.Equal(new[] { red, green, blue, Color.Lerp(green, white, 0.5f) }, mesh.colors);
+		Assert.Equal(new[] { red, green, blue, white }, mesh.colors);
 
 		gradient.SetColors(blue);
 		Assert.Equal(red, mesh.colors[0]);

@@ -74,8 +74,8 @@ public class VertexGradient : MonoBehaviour {
         Color[] _Colors = new Color[_UvCoordinates.Length];
         for (int i = 0; i < _UvCoordinates.Length; i++)
         {
-            Color c1 = Color.Lerp(leftBottom, rightTop, _UvCoordinates[i].x);
-            Color c2 = Color.Lerp(leftTop, rightBottom, _UvCoordinates[i].x);
+            Color c1 = Color.Lerp(leftBottom, rightBottom, _UvCoordinates[i].x);
+            Color c2 = Color.Lerp(leftTop, rightTop, _UvCoordinates[i].x);
             Color c3 = Color.Lerp(leftBottom, leftTop, _UvCoordinates[i].y);
             Color c4 = Color.Lerp(rightBottom, rightTop, _UvCoordinates[i].y);
             Color c5 = Color.Lerp(c1, c2, _UvCoordinates[i].y);
