@@ -19,7 +19,7 @@ public class CubeLineDemo : UnityEngine.MonoBehaviour
         Vectrosity.VectorLine line = new Vectrosity.VectorLine("Cube", linePoints, this.lineMaterial, 2f);
         // Binds the line to this GameObject so it follows the object and its visibility, and is
         // not dimmed by distance.
-        VectorManager.ObjectSetup(((UnityEngine.Component)(this)).gameObject, line, Vectrosity.Visibility.Dynamic, Vectrosity.Brightness.None );
+        VectorManager.ObjectSetup(this.gameObject, line, Vectrosity.Visibility.Dynamic, Vectrosity.Brightness.None );
     }
     
     public virtual void Main()
@@ -43,7 +43,7 @@ namespace CompilerGenerated
         {
             // A GameObject passes straight through. Anything else goes through Boo's runtime
             // coercion, and any failure there is not caught here.
-            this.handler((((object)message) is UnityEngine.GameObject ? ((UnityEngine.GameObject)((object)message)) : ((UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(((object)message), typeof(UnityEngine.GameObject)))));
+            this.handler(message is UnityEngine.GameObject ? (UnityEngine.GameObject)message : (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(message, typeof(UnityEngine.GameObject)));
         }
         
         public static System.Action<object> Adapt(GameObjectHandler from)
@@ -67,7 +67,7 @@ namespace CompilerGenerated
         
         public void Invoke(object message)
         {
-            this.callback((((object)message) is UnityEngine.GameObject ? ((UnityEngine.GameObject)((object)message)) : ((UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(((object)message), typeof(UnityEngine.GameObject)))));
+            this.callback(message is UnityEngine.GameObject ? (UnityEngine.GameObject)message : (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(message, typeof(UnityEngine.GameObject)));
         }
         
         public static System.Action<object> Adapt(GameObjectCallback from)

@@ -148,7 +148,7 @@ public class Shape : MonoBehaviour
 		for (int i = 0; i < paths.Length; i++) {
 			// Clipper works on integers, so scaling by 100 keeps two decimals. For example, 1.234
 			// becomes 123.
-			subj[0].Add (new IntPoint((double)(paths[i].x * 100f),(double)(paths[i].y * 100f)));
+			subj[0].Add (new IntPoint(paths[i].x * 100f,paths[i].y * 100f));
 		}
 
 		List<List<IntPoint>> miter = new List<List<IntPoint>> (1);
@@ -322,11 +322,11 @@ public class Shape : MonoBehaviour
 		float retVal = Mathf.Infinity;
 
 		RaycastHit2D hit = Physics2D.Raycast(colliderVerts[pID],
-			Misc.GetVectorForDirectionInv(shapeControl.shapeDirection), 300f, (int)LevelManager.Instance().maskShapeToGoal);
+			Misc.GetVectorForDirectionInv(shapeControl.shapeDirection), 300f, LevelManager.Instance().maskShapeToGoal);
 		if(hit.collider != null)
 		{
 			if (LevelManager.Instance ().DEBUG)
-				Debug.DrawLine ((Vector3)colliderVerts [pID], hit.point, Color.green, 1);
+				Debug.DrawLine (colliderVerts [pID], hit.point, Color.green, 1);
 			retVal = hit.distance;
 		}
 
