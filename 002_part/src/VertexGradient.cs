@@ -25,17 +25,17 @@ public class VertexGradient : MonoBehaviour {
         Vector3 _RightTop = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 20));
         Vector3 _LeftBottom = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 20));
         Vector3 _RightBottom = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 20));
-        MeshFilter dummyMesh = GetComponent<MeshFilter>();
-        if (dummyMesh == null)
+        MeshFilter meshFilter = GetComponent<MeshFilter>();
+        if (meshFilter == null)
         {
             Debug.LogError("MeshFilter not found!");
             return;
         }
-        Mesh _Mesh = dummyMesh.sharedMesh;
+        Mesh _Mesh = meshFilter.sharedMesh;
         if (_Mesh == null)
         {
-            dummyMesh.mesh = new Mesh();
-            _Mesh = dummyMesh.sharedMesh;
+            meshFilter.mesh = new Mesh();
+            _Mesh = meshFilter.sharedMesh;
         }
         // Clear first so old triangle indices never refer to vertices beyond the new four.
         _Mesh.Clear();
