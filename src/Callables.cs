@@ -1,4 +1,4 @@
-// The callables that the adapters in Main.cs take.
+// The callables that the adapters in CompilerGenerated/MessageAdapters.cs take.
 public delegate void GameObjectHandler(UnityEngine.GameObject gameObject);
 
 public delegate void GameObjectCallback(UnityEngine.GameObject gameObject);
